@@ -76,7 +76,7 @@ namespace Obtatra.LibComm
         {
             // The name is joined to the current working directory, so it should be a bare or
             // relative file name.
-            string ss = Directory.GetCurrentDirectory() + "\\" + xml;
+            string ss = Path.Combine(Directory.GetCurrentDirectory(), xml);
             // FileMode.Create truncates an existing file, so the previous contents are lost once
             // this opens.
             using (FileStream fs = new FileStream(ss, FileMode.Create))
