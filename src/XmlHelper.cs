@@ -20,7 +20,7 @@ namespace Obtatra.LibComm
             XmlDocument doc = new XmlDocument();
             XmlReaderSettings readerSettings = new XmlReaderSettings();
             readerSettings.IgnoreComments = true;
-            XmlReader reader = XmlReader.Create("XMLData.xml", readerSettings);
+            using XmlReader reader = XmlReader.Create("XMLData.xml", readerSettings);
             doc.Load(reader);
             reader.Close();
         }
@@ -51,7 +51,7 @@ namespace Obtatra.LibComm
                 XmlReaderSettings readerSettings = new XmlReaderSettings();
                 readerSettings.IgnoreComments = true;
                 // Comment nodes are skipped, so they are not passed to the serializer.
-                XmlReader reader = XmlReader.Create(xml, readerSettings);
+                using XmlReader reader = XmlReader.Create(xml, readerSettings);
                 XmlSerializer xs = new XmlSerializer(typeof(T));
                 // The root element must be LedData with no namespace, matching the XmlRoot setting
                 // on that class.

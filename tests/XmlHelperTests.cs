@@ -57,6 +57,8 @@ namespace Obtatra.LibComm.Tests
             Assert.Throws<FileNotFoundException>(() => helper.LoadXml("missing.xml"));
             File.WriteAllText("other.xml", "<Other />");
             Assert.Throws<InvalidOperationException>(() => helper.LoadXml("other.xml"));
+            // The failed load has closed the file, so nothing else holds it open.
+            File.Open("other.xml", FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
         }
 
         [Fact]
@@ -91,6 +93,7 @@ namespace Obtatra.LibComm.Tests
 
             File.WriteAllText("XMLData.xml", "<LedData><LedInfo></LedData>");
             Assert.Throws<XmlException>(() => helper.LoadXml());
+            File.Open("XMLData.xml", FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
         }
     }
 }
