@@ -76,10 +76,10 @@ namespace Obtatra.LibComm
         {
             // The name is joined to the current working directory, so it should be a bare or
             // relative file name.
-            string ss = Path.Combine(Directory.GetCurrentDirectory(), xml);
+            string path = Path.Combine(Directory.GetCurrentDirectory(), xml);
             // FileMode.Create truncates an existing file, so the previous contents are lost once
             // this opens.
-            using (FileStream fs = new FileStream(ss, FileMode.Create))
+            using (FileStream fs = new FileStream(path, FileMode.Create))
             {
                 XmlSerializer xs = new XmlSerializer(typeof(T));
                 xs.Serialize(fs, t);
